@@ -10,6 +10,7 @@ public static class Program
 	static Program()
 	{
 		Engine.scenes["board"] = Scenes.Board;
+		Engine.scenes["options"] = Scenes.Options;
 	}
 
 	public static void Main(string[] args)

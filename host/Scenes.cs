@@ -99,4 +99,25 @@ static class Scenes
 		foreach (var fireworks in game.fireWorks) fireworks.AddComponent<SM_destroyThisTimed>();
 		BackButton();
 	}
+
+	public static void Options()
+	{
+		Camera();
+		var options = new GameObject("OptionsManager");
+		options.AddComponent<AudioSource>();
+		var manager = options.AddComponent<optionsManager>();
+		Clips(manager);
+		manager.soundBTN = Button("BTN_sound", -2, 3);
+		manager.soundBtnTextures = Named<Texture2D>("sound_off", "sound_on");
+		manager.gfxBTN = Button("BTN_gfx", 2, 3);
+		manager.gfxBtnTextures = Named<Texture2D>("gfx_off", "gfx_on");
+		manager.bgPrevBTN = Button("BTN_prev", -2, 1);
+		manager.bgNextBTN = Button("BTN_next", 2, 1);
+		manager.bgPreviewPlane = Make("bgPreviewPlane", 0, 0, 1, 2);
+		manager.bgTextures = Named<Texture2D>("board_0", "board_1", "board_2");
+		manager.autoBTN = Button("BTN_movementAuto", -2, -1);
+		manager.manualBTN = Button("BTN_movementManual", 2, -1);
+		manager.movementCheckTextures = Named<Texture2D>("unchecked", "checked");
+		Button("OK_Btn", 0, -3);
+	}
 }
