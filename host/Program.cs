@@ -11,6 +11,7 @@ public static class Program
 	{
 		Engine.scenes["board"] = Scenes.Board;
 		Engine.scenes["options"] = Scenes.Options;
+		Engine.scenes["moregames"] = Scenes.MoreGames;
 	}
 
 	public static void Main(string[] args)

@@ -120,4 +120,12 @@ static class Scenes
 		manager.movementCheckTextures = Named<Texture2D>("unchecked", "checked");
 		Button("OK_Btn", 0, -3);
 	}
+
+	public static void MoreGames()
+	{
+		Camera();
+		new GameObject("MoreGames").AddComponent<moreGamesTap>();
+		for (var i = 1; i <= 4; i++) Button("game_" + i, -4.5f + 2 * i, 0).AddComponent<scaleAnimator>();
+		BackButton();
+	}
 }
