@@ -60,7 +60,7 @@ public static class Program
 	// A touch on the object's point of the screen: one frame Began, one frame Ended.
 	static void Tap(string name)
 	{
-		var target = Engine.objects.FirstOrDefault(o => o.name == name && o.active);
+		var target = Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 		if (target == null)
 		{
 			Console.WriteLine("no object " + name);
@@ -85,6 +85,6 @@ public static class Program
 			line += FormattableString.Invariant($" {m.mainTexture?.name ?? m.name} color ({m.color.r:F2}, {m.color.g:F2}, {m.color.b:F2}, {m.color.a:F2}) offset ({m.mainTextureOffset.x:F2}, {m.mainTextureOffset.y:F2})");
 		var text = o.GetComponent<TextMesh>();
 		if (text != null) line += " \"" + text.text + "\"";
-		Console.WriteLine(o.active ? line : line + " inactive");
+		Console.WriteLine(o.activeInHierarchy ? line : line + " inactive");
 	}
 }

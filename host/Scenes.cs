@@ -39,7 +39,7 @@ static class Scenes
 
 	static GameObject Camera()
 	{
-		var camera = new GameObject("Main Camera");
+		var camera = new GameObject("MainCamera");
 		camera.transform.position = new Vector3(0.15f, 10, 1.25f);
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
@@ -98,6 +98,18 @@ static class Scenes
 		game.fireWorks = new[] { Prefab("fireworks_1"), Prefab("fireworks_2") };
 		foreach (var fireworks in game.fireWorks) fireworks.AddComponent<SM_destroyThisTimed>();
 		BackButton();
+
+		// Under the water, shown by the graphics switch: an octopus and a fish hunting its victim.
+		var octopus = Make("octopus", -4.5f, 0.2f, -2);
+		octopus.AddComponent<oktapusMover>();
+		var fish = Make("fish", 5.5f, 0.3f, -4);
+		var hunt = fish.AddComponent<preciseMover>();
+		hunt.victim = Make("fishVictim", 3.5f, 0.3f, 1);
+		hunt.motherHolder = new GameObject("fishPath").transform;
+		for (var i = 1; i <= 3; i++) Make("waypoint_" + i, 5.5f, 0.3f, i).transform.parent = hunt.motherHolder;
+		var gfx = new GameObject("gfx").AddComponent<gfxActivator>();
+		gfx.mustBeActiveObjects = gfx.mustBeDeactiveObjects = new[] { octopus, fish };
+		octopus.active = fish.active = false;
 	}
 
 	public static void Options()

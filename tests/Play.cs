@@ -34,10 +34,10 @@ static class Play
 
 	public static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 
-	public static GlobalGameManager Board(int singleMode, int manualMove = 0, int bgIndex = 0)
+	public static GlobalGameManager Board(int singleMode, int manualMove = 0, int bgIndex = 0, int gfxEnabled = 0)
 	{
 		AudioListener.volume = 1;
-		Commands($"pref singleMode {singleMode}", $"pref manualMove {manualMove}", $"pref bgIndex {bgIndex}", "pref gfxEnabled 0", "load board", "wait 0.1");
+		Commands($"pref singleMode {singleMode}", $"pref manualMove {manualMove}", $"pref bgIndex {bgIndex}", $"pref gfxEnabled {gfxEnabled}", "load board", "wait 0.1");
 		return Find("GameManager").GetComponent<GlobalGameManager>();
 	}
 }
