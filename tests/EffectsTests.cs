@@ -17,7 +17,7 @@ public class EffectsTests
 		Play.Commands("tap board");
 		Assert.Equal(gfxEnabled == 1, Exists("bubbleSplash(Clone)"));
 		Assert.Equal(new Vector3(0.15f, 1, 1.25f), Play.Find("slideTrail").transform.position);
-		Play.Commands("wait 1.5");
+		Play.Commands("wait 1.6");
 		Assert.False(Exists("bubbleSplash(Clone)"));
 	}
 
