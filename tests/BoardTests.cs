@@ -100,7 +100,7 @@ public class BoardTests
 			GlobalGameManager.playerCell = 82;
 			Play.Printed(() => game.checkTarget("__player_1"));
 			Play.Commands("wait 0.1");
-			Assert.Contains(Engine.objects, o => o.name == "starPrize(Clone)");
+			Assert.True(Play.Exists("starPrize(Clone)"));
 			Play.Commands("wait 4.5");
 			Assert.InRange(starPrize.point, -6, 6);
 			Assert.Equal(82 + starPrize.point, GlobalGameManager.playerCell);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class EffectsTests
 {
-	static bool Exists(string name) => Engine.objects.Any(o => o.name == name && o.activeInHierarchy);
-
 	[Theory]
 	[InlineData(1)]
 	[InlineData(0)]
@@ -15,10 +13,10 @@ public class EffectsTests
 		Assert.Equal(gfxEnabled == 1, Play.Find("octopus").active);
 		Assert.Equal(gfxEnabled == 1, Play.Find("fish").active);
 		Play.Commands("tap board");
-		Assert.Equal(gfxEnabled == 1, Exists("bubbleSplash(Clone)"));
+		Assert.Equal(gfxEnabled == 1, Play.Exists("bubbleSplash(Clone)"));
 		Assert.Equal(new Vector3(0.15f, 1, 1.25f), Play.Find("slideTrail").transform.position);
 		Play.Commands("wait 1.6");
-		Assert.False(Exists("bubbleSplash(Clone)"));
+		Assert.False(Play.Exists("bubbleSplash(Clone)"));
 	}
 
 	[Fact]
@@ -34,7 +32,7 @@ public class EffectsTests
 		var turned = Play.Find("fish").transform.rotation;
 		Assert.True(turned.y < -0.1f);
 		Assert.Contains("Got Ya", Play.Commands("wait 2"));
-		Assert.False(Exists("fish"));
+		Assert.False(Play.Exists("fish"));
 		Assert.InRange(Play.Find("octopus").transform.position.z, -2f, -1.8f);
 	}
 
@@ -52,7 +50,7 @@ public class EffectsTests
 		Play.Commands("wait 1.3");
 		Assert.InRange(prize.renderer.material.color.a, 0f, 0.99f);
 		Play.Commands("wait 0.5");
-		Assert.False(Exists("starPrize(Clone)"));
+		Assert.False(Play.Exists("starPrize(Clone)"));
 
 		GlobalGameManager.playerCell = 100;
 		game.checkTarget("__player_1");

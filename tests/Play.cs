@@ -34,6 +34,8 @@ static class Play
 
 	public static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 
+	public static bool Exists(string name) => Engine.objects.Any(o => o.name == name && o.activeInHierarchy);
+
 	public static GlobalGameManager Board(int singleMode, int manualMove = 0, int bgIndex = 0, int gfxEnabled = 0)
 	{
 		AudioListener.volume = 1;
