@@ -29,7 +29,9 @@ public class OptionsTests
 		Play.Commands("pref gfxEnabled 1");
 		Options();
 		Assert.Equal(1f, AudioListener.volume);
-		Assert.Contains("sound tapSfx", Play.Commands("tap BTN_sound", "tap BTN_gfx"));
+		Assert.Contains("sound tapSfx", Play.Commands("tap BTN_sound"));
+		Assert.Equal(0f, AudioListener.volume);
+		Assert.DoesNotContain("sound tapSfx", Play.Commands("tap BTN_gfx"));
 		Assert.Equal(0, PlayerPrefs.GetInt("soundEnabled"));
 		Assert.Equal(0, PlayerPrefs.GetInt("gfxEnabled"));
 		Assert.Equal("sound_off", Texture("BTN_sound"));
@@ -38,7 +40,9 @@ public class OptionsTests
 		Options("# the prefs as they are");
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.Equal("sound_off", Texture("BTN_sound"));
-		Assert.DoesNotContain("sound tapSfx", Play.Commands("tap BTN_sound", "tap BTN_gfx"));
+		Assert.DoesNotContain("sound tapSfx", Play.Commands("tap BTN_sound"));
+		Assert.Equal(1f, AudioListener.volume);
+		Assert.Contains("sound tapSfx", Play.Commands("tap BTN_gfx"));
 		Assert.Equal(1, PlayerPrefs.GetInt("soundEnabled"));
 		Assert.Equal(1, PlayerPrefs.GetInt("gfxEnabled"));
 		Assert.Equal("sound_on", Texture("BTN_sound"));

@@ -96,10 +96,12 @@ public class optionsManager : MonoBehaviour {
 						case "BTN_sound":
 							playSFX(tapSfx);
 							if (soundEnable == true){
+								AudioListener.volume = 0;
 								PlayerPrefs.SetInt ("soundEnabled", 0);
 								soundBTN.renderer.material.mainTexture = soundBtnTextures[0];
 								soundEnable = false;
 							}else{
+								AudioListener.volume = 1;
 								PlayerPrefs.SetInt ("soundEnabled", 1);
 								soundBTN.renderer.material.mainTexture = soundBtnTextures[1];
 								soundEnable = true;
