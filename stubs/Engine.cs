@@ -67,7 +67,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
-		public const float deltaTime = 1f / 60f;
+		public static float deltaTime = 1f / 60f;
 	}
 
 	public class Object

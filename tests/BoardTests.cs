@@ -110,6 +110,27 @@ public class BoardTests
 	}
 
 	[Fact]
+	public void MoveOntoTheOtherBeanEndsItsTurnEvenOnLongFrames()
+	{
+		var game = Play.Board(singleMode: 0);
+		GlobalGameManager.playerCell = GlobalGameManager.AICell = 3;
+		game.AI.transform.position = game.interpretTo(3);
+		GlobalGameManager.gameIsIdle = false;
+		Time.deltaTime = 0.5f;
+		try
+		{
+			game.StartCoroutine(game.movePlayersBeanStepByStep(2, 3));
+			Play.Commands("wait 2");
+		}
+		finally
+		{
+			Time.deltaTime = 1f / 60f;
+		}
+		Assert.Equal(2, GlobalGameManager.round);
+		Assert.True(Vector3.Distance(game.player_1.transform.position, game.AI.transform.position) >= 0.1f);
+	}
+
+	[Fact]
 	public void SixRollsAgain()
 	{
 		var game = Play.Board(singleMode: 0);

@@ -366,7 +366,7 @@ public class GlobalGameManager : MonoBehaviour
 	public virtual void preventZfightOnSameCell()
 	{
 		distanceBetweenBeans = Vector3.Distance(player_1.transform.position, AI.transform.position);
-		if (!(distanceBetweenBeans >= 0.1f))
+		if (!(distanceBetweenBeans >= 0.1f) && (GlobalGameManager.gameIsIdle || GlobalGameManager.sixPrizeFlag))
 		{
 			Vector3 position = player_1.transform.position;
 			position.z = player_1.transform.position.z + 0.18f;
