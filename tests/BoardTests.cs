@@ -116,6 +116,7 @@ public class BoardTests
 		GlobalGameManager.playerCell = GlobalGameManager.AICell = 3;
 		game.AI.transform.position = game.interpretTo(3);
 		GlobalGameManager.gameIsIdle = false;
+		var frame = Time.deltaTime;
 		Time.deltaTime = 0.5f;
 		try
 		{
@@ -124,7 +125,7 @@ public class BoardTests
 		}
 		finally
 		{
-			Time.deltaTime = 1f / 60f;
+			Time.deltaTime = frame;
 		}
 		Assert.Equal(2, GlobalGameManager.round);
 		Assert.True(Vector3.Distance(game.player_1.transform.position, game.AI.transform.position) >= 0.1f);
