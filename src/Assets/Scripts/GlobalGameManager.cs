@@ -1,9 +1,7 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class GlobalGameManager : MonoBehaviour
@@ -434,19 +432,19 @@ public class GlobalGameManager : MonoBehaviour
 		int cellRemained = 100 - GlobalGameManager.playerCell;
 		if (GlobalGameManager.playerDice > cellRemained)
 		{
-			outputText = RuntimeServices.op_Addition(RuntimeServices.op_Addition("¾¬nqM Â±Ãi ", GlobalGameManager.playerDice), " ,½H");
+			outputText = "¾¬nqM Â±Ãi " + GlobalGameManager.playerDice + " ,½H";
 			yield return new WaitForSeconds(1f);
 			GlobalGameManager.gameIsIdle = true;
 			GlobalGameManager.round++;
 			roundTurnManager();
 			yield break;
 		}
-		outputText = ((GlobalGameManager.playerDice != 6) ? RuntimeServices.op_Addition(RuntimeServices.op_Addition("kÄjn»A ", GlobalGameManager.playerDice), " Iµ{") : RuntimeServices.op_Addition(RuntimeServices.op_Addition("kÄjn»A SwkM ILÄp ", GlobalGameManager.playerDice), " ¦Ä Iµ{ ,Ï¼ÄH"));
+		outputText = ((GlobalGameManager.playerDice != 6) ? "kÄjn»A " + GlobalGameManager.playerDice + " Iµ{" : "kÄjn»A SwkM ILÄp " + GlobalGameManager.playerDice + " ¦Ä Iµ{ ,Ï¼ÄH");
 		int currentCell = GlobalGameManager.playerCell;
 		int targetCell = (GlobalGameManager.playerCell = currentCell + GlobalGameManager.playerDice);
 		Vector3 fromPosition = player_1.transform.position;
 		Vector3 toPosition = interpretTo(targetCell);
-		MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("From: ", currentCell), " - "), fromPosition), " ------ To: "), targetCell), " - "), toPosition));
+		MonoBehaviour.print("From: " + currentCell + " - " + fromPosition + " ------ To: " + targetCell + " - " + toPosition);
 		if (manualMove)
 		{
 			StartCoroutine(startDelayedMove(currentCell, targetCell));
@@ -514,19 +512,19 @@ public class GlobalGameManager : MonoBehaviour
 		int cellRemained = 100 - GlobalGameManager.AICell;
 		if (GlobalGameManager.AIDice > cellRemained)
 		{
-			outputText = RuntimeServices.op_Addition(RuntimeServices.op_Addition("¾¬nqM Â±Ãi ", GlobalGameManager.AIDice), " ,½H ");
+			outputText = "¾¬nqM Â±Ãi " + GlobalGameManager.AIDice + " ,½H ";
 			yield return new WaitForSeconds(1f);
 			GlobalGameManager.gameIsIdle = true;
 			GlobalGameManager.round++;
 			roundTurnManager();
 			yield break;
 		}
-		outputText = ((GlobalGameManager.AIDice != 6) ? ((!GlobalGameManager.singleMode) ? RuntimeServices.op_Addition(RuntimeServices.op_Addition("jn»A ", GlobalGameManager.AIDice), " ³»j ¸§ÄpIM") : RuntimeServices.op_Addition(RuntimeServices.op_Addition("jn»A ", GlobalGameManager.AIDice), " Â–¼¹~¶ x¼À")) : ((!GlobalGameManager.singleMode) ? RuntimeServices.op_Addition(RuntimeServices.op_Addition("jn»A ILÄp ", GlobalGameManager.AIDice), " ¦Ä ³»j ¸§ÄpIM") : RuntimeServices.op_Addition(RuntimeServices.op_Addition("ShÄn kÀH¼i tIU ½nIM»j » jn»A ", GlobalGameManager.AIDice), " Â–¼¹~¶ x¼À")));
+		outputText = ((GlobalGameManager.AIDice != 6) ? ((!GlobalGameManager.singleMode) ? "jn»A " + GlobalGameManager.AIDice + " ³»j ¸§ÄpIM" : "jn»A " + GlobalGameManager.AIDice + " Â–¼¹~¶ x¼À") : ((!GlobalGameManager.singleMode) ? "jn»A ILÄp " + GlobalGameManager.AIDice + " ¦Ä ³»j ¸§ÄpIM" : "ShÄn kÀH¼i tIU ½nIM»j » jn»A " + GlobalGameManager.AIDice + " Â–¼¹~¶ x¼À"));
 		int currentCell = GlobalGameManager.AICell;
 		int targetCell = (GlobalGameManager.AICell = currentCell + GlobalGameManager.AIDice);
 		Vector3 fromPosition = AI.transform.position;
 		Vector3 toPosition = interpretTo(targetCell);
-		MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("From: ", currentCell), " - "), fromPosition), " ------ To: "), targetCell), " - "), toPosition));
+		MonoBehaviour.print("From: " + currentCell + " - " + fromPosition + " ------ To: " + targetCell + " - " + toPosition);
 		if (GlobalGameManager.singleMode)
 		{
 			StartCoroutine(moveAIBeanStepByStep(currentCell, targetCell));
@@ -598,7 +596,7 @@ public class GlobalGameManager : MonoBehaviour
 			return;
 		}
 		int i;
-		for (i = 0; i < Extensions.get_length(ladderCells); i++)
+		for (i = 0; i < ladderCells.Length; i++)
 		{
 			if (GlobalGameManager.playerCell == (int)ladderCells[i].x)
 			{
@@ -612,7 +610,7 @@ public class GlobalGameManager : MonoBehaviour
 			}
 		}
 		int j;
-		for (j = 0; j < Extensions.get_length(snakeCells); j++)
+		for (j = 0; j < snakeCells.Length; j++)
 		{
 			if (GlobalGameManager.playerCell == (int)snakeCells[j].x)
 			{
@@ -626,7 +624,7 @@ public class GlobalGameManager : MonoBehaviour
 			}
 		}
 		int k;
-		for (k = 0; k < Extensions.get_length(starCells); k++)
+		for (k = 0; k < starCells.Length; k++)
 		{
 			if (GlobalGameManager.playerCell == starCells[k])
 			{
@@ -699,7 +697,7 @@ public class GlobalGameManager : MonoBehaviour
 		yield return new WaitForSeconds(2.5f);
 		if (attributeToApply == 0)
 		{
-			outputText = RuntimeServices.op_Addition(RuntimeServices.op_Addition("¼±] ¾M ¾ºIi ", attributePower), " ,uºI{");
+			outputText = "¼±] ¾M ¾ºIi " + attributePower + " ,uºI{";
 			playSFX(starCellOk);
 			float t = 0f;
 			while (t <= 1f)
@@ -732,7 +730,7 @@ public class GlobalGameManager : MonoBehaviour
 		{
 			yield break;
 		}
-		outputText = RuntimeServices.op_Addition(RuntimeServices.op_Addition("K£– ¾M ¾ºIi ", attributePower), " ,ÂvºI{kM");
+		outputText = "K£– ¾M ¾ºIi " + attributePower + " ,ÂvºI{kM";
 		playSFX(starCellBad);
 		float t2 = 0f;
 		while (t2 <= 1f)
