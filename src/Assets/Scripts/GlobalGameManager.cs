@@ -109,7 +109,7 @@ public class GlobalGameManager : MonoBehaviour
 		{
 			GlobalGameManager.singleMode = false;
 		}
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		heartIcon.active = false;
 		int bgIndex = PlayerPrefs.GetInt("bgIndex");
 		backgroundPlane.renderer.material.mainTexture = backgroundTexture[bgIndex];
@@ -678,9 +678,7 @@ public class GlobalGameManager : MonoBehaviour
 		outputText = "?? jITÎH kÀH¼i Â¤IŸUH ¾a";
 		playSFX(starCell);
 		int attributeToApply = UnityEngine.Random.Range(0, 2);
-		int attributePower;
-		attributePower = default(int);
-		attributePower = UnityEngine.Random.Range(1, 7);
+		int attributePower = UnityEngine.Random.Range(1, 7);
 		if (_start == 96)
 		{
 			attributePower = UnityEngine.Random.Range(1, 5);

@@ -19,29 +19,28 @@ public class moreGamesTap : MonoBehaviour {
 				var ray = Camera.main.ScreenPointToRay(_screen[i].position);
 				if (Physics.Raycast(ray, out hit)) {
 					var _objectName = hit.transform.gameObject.name;
-					var _case0 = _objectName;
-					if (_case0 == "game_1") {
+					if (_objectName == "game_1") {
 					
 						if (!tmpDisableMultiTap)
 						{
 							tmpDisableMultiTap = true;
 							StartCoroutine(openWebpage(1));
 						}
-					} else if (_case0 == "game_2") {
+					} else if (_objectName == "game_2") {
 						if (!tmpDisableMultiTap)
 						{
 							tmpDisableMultiTap = true;
 							StartCoroutine(openWebpage(2));
 						}
 				
-					} else if (_case0 == "game_3") {
+					} else if (_objectName == "game_3") {
 						if (!tmpDisableMultiTap)
 						{
 							tmpDisableMultiTap = true;
 							StartCoroutine(openWebpage(3));
 						}
 				
-					} else if (_case0 == "game_4") {
+					} else if (_objectName == "game_4") {
 						if (!tmpDisableMultiTap)
 						{
 							tmpDisableMultiTap = true;
