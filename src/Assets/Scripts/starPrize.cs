@@ -21,7 +21,7 @@ public class starPrize : MonoBehaviour {
 	}
 
 	public void Update () {
-		StartCoroutine(doo());
+		StartCoroutine(animate());
 		
 		// Max Size
 		if (transform.localScale.x > 3.3f){
@@ -35,7 +35,7 @@ public class starPrize : MonoBehaviour {
 		
 	}
 	
-	public IEnumerator doo(){
+	public IEnumerator animate(){
 		var newPosition = transform.position;
 		var a = Mathf.SmoothStep(startingPos.x, destination.x, (Time.time - startTime));
 		newPosition.x = a;
